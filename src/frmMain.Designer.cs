@@ -17,8 +17,6 @@ namespace Decryptor
             this.ssStatus = new StatusStrip ();
             this.lblStatus = new ToolStripStatusLabel ();
             this.pbProgress = new ToolStripProgressBar ();
-            this.ssStatus.SuspendLayout ();
-            this.SuspendLayout ();
             this.txtPath.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.txtPath.Location = new Point (12, 12);
             this.txtPath.Name = "txtPath";
@@ -56,6 +54,7 @@ namespace Decryptor
             this.lblStatus.Name = "lblStatus";
             this.lblStatus.Spring = true;
             this.lblStatus.TextAlign = ContentAlignment.MiddleLeft;
+            this.pbProgress.Name = "pbProgress";
             this.ClientSize = new Size (600, 400);
             this.Controls.Add (this.txtPath);
             this.Controls.Add (this.btnRootPath);
@@ -67,10 +66,6 @@ namespace Decryptor
             this.Controls.Add (this.ssStatus);
             this.Name = "frmMain";
             this.Text = "Decryptor";
-            this.ssStatus.ResumeLayout (false);
-            this.ssStatus.PerformLayout ();
-            this.ResumeLayout (false);
-            this.PerformLayout ();
         }
 
         private TextBox txtPath;

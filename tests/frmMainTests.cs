@@ -8,7 +8,7 @@ namespace Decryptor.Tests
 {
     public class frmMainTests
     {
-        static string Decode (frmMain form, string path)
+        static ToolStripItemCollection Decode (frmMain form, string path)
         {
             form.Show ();
             form.Controls["txtPath"].Text = path;
@@ -24,7 +24,7 @@ namespace Decryptor.Tests
                 }
                 Application.DoEvents ();
             }
-            return ((StatusStrip)form.Controls["ssStatus"]).Items["lblStatus"].Text;
+            return ((StatusStrip)form.Controls["ssStatus"]).Items;
         }
 
         [Fact]
@@ -36,7 +36,9 @@ namespace Decryptor.Tests
             File.WriteAllText (Path.Combine (folder, "sub", "b.txt.Lorenz.sz40"), "beta");
             using (var form = new frmMain ())
             {
-                Assert.Equal ("Decryptor succeeded", Decode (form, folder + @"\"));
+                var status = Decode (form, folder + @"\");
+                Assert.Equal ("Decryptor succeeded", status["lblStatus"].Text);
+                Assert.Equal (100, ((ToolStripProgressBar)status["pbProgress"]).Value);
                 Assert.Equal (folder, form.lblPath);
                 Assert.Equal ("alpha", File.ReadAllText (Path.Combine (folder, "a.txt")));
                 Assert.Equal ("beta", File.ReadAllText (Path.Combine (folder, "sub", "b.txt")));
@@ -51,7 +53,7 @@ namespace Decryptor.Tests
             var folder = Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ());
             using (var form = new frmMain ())
             {
-                Assert.Equal ("Decryptor failed", Decode (form, folder));
+                Assert.Equal ("Decryptor failed", Decode (form, folder)["lblStatus"].Text);
                 Assert.Contains ("Folder not found: " + folder, form.Controls["rtbOutput"].Text);
             }
         }
