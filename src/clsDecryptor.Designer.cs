@@ -38,9 +38,11 @@ namespace Decryptor
             var myStream = myAssembly.GetManifestResourceStream ("Decryptor.resources.LorenzDecryptor.exe");
             m_OutputStream.Invoke ((MethodInvoker)delegate { m_OutputStream.Clear (); m_OutputStream.BringToFront (); m_OutputStream.Visible = true; });
             m_ErrorStream.Invoke ((MethodInvoker)delegate { m_ErrorStream.Clear (); });
-            var fs = System.IO.File.OpenWrite (path);
-            myStream.CopyTo (fs);
-            fs.Close ();
+            using (myStream)
+            using (var fs = System.IO.File.OpenWrite (path))
+            {
+                myStream.CopyTo (fs);
+            }
 
             var lenDown = txtPath.Length;
             do
@@ -102,6 +104,7 @@ namespace Decryptor
                 break;
             }
 
+            proc.WaitForExit ();
             proc.CancelOutputRead ();
             proc.CancelErrorRead ();
             m_OutputStream.Invoke ((MethodInvoker)delegate
@@ -120,6 +123,7 @@ namespace Decryptor
             {
                 m_frmMain.Invoke (m_frmMain.SetFormStatus, "Decryptor succeeded");
             }
+            proc.Dispose ();
             m_frmMain.Invoke (m_frmMain.SetFormProgress, 100, 0);
             m_frmMain.Invoke (m_frmMain.EnableControl, "btnDecode", true);
             m_frmMain.Invoke (m_frmMain.EnableControl, "btnRootPath", true);
