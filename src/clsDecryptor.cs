@@ -7,7 +7,7 @@ namespace Decryptor
     class clsDecryptor
     {
         [System.Runtime.InteropServices.DllImport("user32.dll", SetLastError = true)]
-        static extern IntPtr FindWindowEx(IntPtr parent, IntPtr child, string lpClassName, IntPtr Zero);
+        static extern IntPtr FindWindowEx(IntPtr parent, IntPtr child, string lpClassName, IntPtr lpWindowName);
 
         [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto, SetLastError = true)]
         static extern int GetWindowText(IntPtr hWnd, System.Text.StringBuilder lpString, int nMaxCount);
