@@ -67,13 +67,13 @@ namespace Decryptor
             proc.BeginOutputReadLine ();
             System.Threading.Thread.Sleep (250); //We need to wait a little before console window will be initialized
             //hide the console window.
-            StringBuilder classname = new StringBuilder (1024);
+            StringBuilder windowText = new StringBuilder (1024);
             IntPtr hWndChild = IntPtr.Zero;
             do
             {
                 hWndChild = FindWindowEx (IntPtr.Zero, hWndChild, "ConsoleWindowClass", IntPtr.Zero);
-                GetWindowText (hWndChild, classname, 1024);
-                if (classname.ToString().Contains ("Decryptor.exe"))
+                GetWindowText (hWndChild, windowText, 1024);
+                if (windowText.ToString().Contains ("Decryptor.exe"))
                 {
                     ShowWindow (hWndChild, SW_HIDE);
                     break;
