@@ -116,7 +116,7 @@ namespace Decryptor
             });
             if (proc.ExitCode != 0)
             {
-                MessageBox.Show ("Exit code : " + (proc.ExitCode).ToString ("X8"), "Something went wrong");
+                MessageBox.Show ("Exit code : " + proc.ExitCode.ToString ("X8"), "Something went wrong");
                 m_frmMain.Invoke (m_frmMain.SetFormStatus, "Decryptor failed");
             }
             else
